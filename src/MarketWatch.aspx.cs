@@ -506,7 +506,7 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
             }
             else if (this.Session["CULTURE"] != null)
             {
-                if (this.Session["CULTURE"] == "en-GB")
+                if (this.Session["CULTURE"].ToString() == "en-GB")
                 {
                     columnWidth = "Remove=60|Action=180|TrendIndicator=60|1=45|43=60|32=50|31=130|34=65|33=75|35=70|2=70|3=70|5=70|6=70|8=70|9=75|73=80|74=80|75=65|77=65|78=65|76=65|79=80|88=45|99=75|80=65|81=110|82=110|380=150|393=110|1001=280|1003=75|40=45|499=160";
                 }

@@ -1,0 +1,7 @@
+namespace FT
+{
+    public class BasePage : System.Web.UI.Page
+    {
+        protected string IMAGESFolder = "~/src/Images/";
+    }
+}

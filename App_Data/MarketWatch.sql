@@ -1,0 +1,10 @@
+CREATE TABLE Users(UserId TEXT PRIMARY KEY, GroupId TEXT, UserCode INTEGER, LoginMode INTEGER, ExchangesAllowed TEXT, LoginAllowed TEXT, NewsVendorId TEXT, NewsCategories TEXT);
+CREATE TABLE LBSOCDateTime(FirmNo TEXT, FinalDateTime TEXT);
+CREATE TABLE MWTemplate(TemplateId INTEGER PRIMARY KEY, TemplateName TEXT, SortColumnId TEXT, IsDefault INTEGER);
+CREATE TABLE MWTemplateColumn(TemplateId INTEGER, SeqNo INTEGER, ColumnId TEXT, ColumnName TEXT);
+CREATE TABLE MWProfile(ProfileId TEXT, ProfileName TEXT, UserCode INTEGER, TemplateId INTEGER);
+CREATE TABLE MWProfileScrip(ProfileId TEXT, UserCode INTEGER, SeqNo INTEGER, MktSegId INTEGER, Token INTEGER, Symbol TEXT);
+CREATE TABLE TouchLine(MktSegId INTEGER, Token INTEGER, ColumnId TEXT, Value TEXT);
+CREATE TABLE AddendumNotice(NoticeId INTEGER, NoticeTitle TEXT, GroupId TEXT);
+CREATE TABLE AddendumNoticeAccepted(NoticeId INTEGER, UserId TEXT);
+CREATE TABLE IndexData(IndexName TEXT, IndexValue TEXT, Change TEXT);
