@@ -54,10 +54,11 @@ signin "UserId=U1"
 check "addendum: an accepted notice stays closed" '!name="hidAddendum" value="Y"'
 signin "UserId=U2"
 check "desktop: no news without a news vendor" '!id="divMktWatchNews"'
+check "addendum: another group's notice stays closed" '!name="hidAddendum" value="Y"'
 check "error: a profile without scrips shows MW5" 'This profile holds no scrips'
 jar=$(mktemp -p "$site")
 open "$base/src/MarketWatch.aspx"
-page+=$(cat "$site/App_Data/ErrorLog.txt")
+page+=$(cat "$site/App_Data/ErrorLog.txt" 2>/dev/null)
 check "error: without sign-in MW6 shows and is logged" 'The market watch could not be loaded' 'MarketWatch.Page_Load'
 
 ua=$phone
@@ -70,7 +71,7 @@ field() { grep -o "id=\"$1\" value=\"[^\"]*" <<<"$page" | sed 's/.*value="//'; }
 form=(--data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" -d btnRefresh=Refresh)
 db "UPDATE TouchLine SET Value = '3600' WHERE Token = 22"
 open "${form[@]}" "$base/src/MarketWatch.aspx"
-check "refresh: the postback shows the new touchline value" '<td>TCS</td>.*>3600<' '!3500.5'
+check "refresh: the postback shows the new touchline value" '<td>TCS</td>.*>3600<' '!3500.5' '!Symbol</th>.*Symbol</th>'
 
 ua=$tablet
 signin "UserId=U1"
