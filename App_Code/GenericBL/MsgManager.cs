@@ -10,8 +10,7 @@ namespace FT.GenericBL
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data/Messages.xml"));
-            XmlNode node = doc.SelectSingleNode("/Messages/Msg[@Code='" + code + "']");
-            return node == null ? code : node.InnerText;
+            return doc.SelectSingleNode("/Messages/Msg[@Code='" + code + "']").InnerText;
         }
     }
 }
