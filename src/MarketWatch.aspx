@@ -40,7 +40,7 @@
     <div class="mwProfiles">
         <a id="aProf1" runat="server"></a> <a id="aProf2" runat="server"></a> <a id="aProf3" runat="server"></a>
         <a id="aProf4" runat="server"></a> <a id="aProf5" runat="server"></a>
-        <asp:ListBox ID="lbProfile" runat="server" Rows="1" />
+        <asp:ListBox ID="lbProfile" runat="server" Rows="1" EnableViewState="false" />
         <asp:HyperLink ID="hlkEditProf" runat="server" Text="Edit profile" />
         <asp:HyperLink ID="hlkChangeProf" runat="server" Text="Change profile" />
         <asp:HyperLink ID="hlkCreateProfile" runat="server" Text="Create profile" />

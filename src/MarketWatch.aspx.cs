@@ -85,7 +85,7 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
 
                 DateTime recentDateTime;
 
-                recentDateTime = Convert.ToDateTime(sLastUpdatedDateTime);
+                recentDateTime = sLastUpdatedDateTime == string.Empty ? DateTime.Now : Convert.ToDateTime(sLastUpdatedDateTime);
 
                 TimeSpan ts = recentDateTime - DateTime.Now;
                 HttpContext.Current.Session["ManagerDateTime"] = ts.TotalSeconds;
@@ -215,7 +215,11 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
                             if (Request.QueryString.Count > 0 && Request.QueryString["RefreshTime"] != null)
                             {
                                 string refreshTime = Request.QueryString["RefreshTime"].ToString();
-                                RefreshPeriod.Attributes.Add("content", refreshTime);
+                                int refreshSeconds;
+                                if (int.TryParse(refreshTime, out refreshSeconds))
+                                {
+                                    RefreshPeriod.Attributes.Add("content", refreshSeconds.ToString());
+                                }
                             }
                             else
                             {
@@ -245,7 +249,7 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
                                 lsProfileId = ldr["ProfileId"].ToString();
                                 lsProfileName = ldr["ProfileName"].ToString();
                             }
-                            hlkEditProf.NavigateUrl = "~/LBS/CreateProfileM.aspx?PId=" + lsProfileId + "&PName=" + lsProfileName;
+                            hlkEditProf.NavigateUrl = "~/LBS/CreateProfileM.aspx?PId=" + lsProfileId + "&PName=" + HttpUtility.UrlEncode(lsProfileName);
                             hlkChangeProf.NavigateUrl = "~/LBS/ProfileMainM.aspx";
                             hlkCreateProfile.NavigateUrl = "~/LBS/CreateProfileM.aspx?Mode=N";
                         }
@@ -476,8 +480,9 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
             }
             return objProfTemp;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ErrorLog.WriteLog("MarketWatch.aspx", "LoadProfileTemplate", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
             return null;
         }
     }
@@ -559,13 +564,23 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
             if (lsProfileId.Trim().Length > 0 && lsProfileName.Trim().Length > 0)
                 LoadMarketWatch(lsProfileId, lsProfileName);
 
-            hlkEditProf.NavigateUrl = "~/LBS/CreateProfileM.aspx?PId=" + lsProfileId + "&PName=" + lsProfileName;
+            hlkEditProf.NavigateUrl = "~/LBS/CreateProfileM.aspx?PId=" + lsProfileId + "&PName=" + HttpUtility.UrlEncode(lsProfileName);
             hlkChangeProf.NavigateUrl = "~/LBS/ProfileMainM.aspx";
             hlkCreateProfile.NavigateUrl = "~/LBS/CreateProfileM.aspx?Mode=N";
         }
         catch (Exception ex)
         {
             ErrorLog.WriteLog("MarketWatch.aspx", "btnRefresh_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+            ErrorFlag = true;
+            ErrorMsg = MsgManager.GetMsgCodeValue("MW6");
+        }
+        finally
+        {
+            if (ErrorFlag)
+            {
+                MWUC.ErrorFlag = true;
+                MWUC.ErrorMsg = ErrorMsg;
+            }
         }
     }
 

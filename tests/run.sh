@@ -6,7 +6,7 @@ site=$(mktemp -d)
 db() { sqlite3 "$site/App_Data/MarketWatch.db" "$1"; }
 db ".read $site/App_Data/MarketWatch.sql"
 db "INSERT INTO Users VALUES ('U1','G1',1,1,'1=Y|8=N','1|8','V1','C1'), ('U2','G2',2,1,'1=Y|8=Y','1','','');
-INSERT INTO LBSOCDateTime VALUES ('1','2026-12-13 09:15:30'), ('2','2026-12-13 09:15:30');
+INSERT INTO LBSOCDateTime VALUES ('1','2026-12-13 09:15:30');
 INSERT INTO MWTemplate VALUES (1,'Equity','Symbol',1);
 INSERT INTO MWTemplateColumn VALUES (1,1,'Remove','Del'), (1,2,'31','Name'), (1,3,'99','LTP');
 INSERT INTO MWProfile VALUES ('1','Mine',1,1), ('100','Shared',NULL,1), ('0','Empty',2,1);
@@ -35,6 +35,8 @@ check() {
     done
     echo "pass: $name"; passed=$((passed + 1))
 }
+field() { grep -o "id=\"$1\" value=\"[^\"]*" <<<"$page" | sed 's/.*value="//'; }
+refresh() { open --data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" -d btnRefresh=Refresh "$base/src/MarketWatch.aspx"; }
 
 ua=$desktop
 signin "UserId=U1&Culture=en-GB"
@@ -52,8 +54,11 @@ check "addendum: the notice URL's data decrypts" '^UserId=U1&GroupId=G1$'
 db "INSERT INTO AddendumNoticeAccepted VALUES (1,'U1')"
 signin "UserId=U1"
 check "addendum: an accepted notice stays closed" '!name="hidAddendum" value="Y"'
+refresh
+check "desktop refresh: each profile listed once" '<select[^>]*>\s*<option value="1">Mine</option>\s*<option value="100">Shared</option>\s*</select>'
 signin "UserId=U2"
 check "desktop: no news without a news vendor" '!id="divMktWatchNews"'
+check "desktop: without an LBSOCDateTime row the server's time shows" 'lblLastUTime">[0-9]{2}:[0-9]{2}:[0-9]{2} [AP]M<'
 check "addendum: another group's notice stays closed" '!name="hidAddendum" value="Y"'
 check "error: a profile without scrips shows MW5" 'This profile holds no scrips'
 jar=$(mktemp -p "$site")
@@ -67,11 +72,12 @@ check "phone: page menu" '<span>MarketWatch</span>' '>Profiles</a>'
 check "phone: index rows" '<td>NIFTY</td><td>24000</td><td>\+1.2</td>'
 check "phone: refresh links and meta refresh" 'RefreshTime=5">5<.*RefreshTime=10">10<.*RefreshTime=30">30<.*RefreshTime=60">60<' 'http-equiv="refresh" content="5"'
 check "phone: touchline values, no Remove column" '<td>INFY</td>.*>1500.25<' '!>Del</th>'
-field() { grep -o "id=\"$1\" value=\"[^\"]*" <<<"$page" | sed 's/.*value="//'; }
-form=(--data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" -d btnRefresh=Refresh)
 db "UPDATE TouchLine SET Value = '3600' WHERE Token = 22"
-open "${form[@]}" "$base/src/MarketWatch.aspx"
+refresh
 check "refresh: the postback shows the new touchline value" '<td>TCS</td>.*>3600<' '!3500.5' '!Symbol</th>.*Symbol</th>'
+
+open "$base/src/MarketWatch.aspx?RefreshTime=10;url=MarketWatch.aspx"
+check "phone: a RefreshTime that is not a number sets no refresh" 'http-equiv="refresh" ?/>'
 
 ua=$tablet
 signin "UserId=U1"
