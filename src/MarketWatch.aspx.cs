@@ -124,8 +124,8 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
             luser = SessionManager.GetLoggedinUser;
             intGetLoginMode = luser.LoginMode;
 
-            strNSEEQAllowed = luser.ExchangesAllowed[1.ToString()];
-            strBSEEQAllowed = luser.ExchangesAllowed[8.ToString()];
+            strNSEEQAllowed = luser.ExchangesAllowed["1"];
+            strBSEEQAllowed = luser.ExchangesAllowed["8"];
             strSORAllowed = ConfigManager.CONST_SOR_ALLOWED;
             strAlertAllowed = ConfigManager.CONST_ALERT_ALLOWED;
             strContentLinkStatus = ConfigManager.CONST_NETNET_CONTENT_STATUS;
