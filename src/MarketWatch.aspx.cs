@@ -76,7 +76,6 @@ public partial class MarketWatch : BasePage, IRequiresSessionState
                 sLastUpdatedDateTime = string.Empty;
                 sDBString = SessionManager.GetLoggedinUser.UserInfo.OCProfileDBConString;
                 sUserFirmNo = SessionManager.GetLoggedinUser.UserCode.ToString();
-                dtResult = new DataSet();
                 dtResult = CommonMethods.GetLBSOCDateTime(sDBString, sUserFirmNo);
                 if (dtResult.Tables[0].Rows.Count > 0)
                 {
